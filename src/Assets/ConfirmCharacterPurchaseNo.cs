@@ -43,6 +43,8 @@ public class ConfirmCharacterPurchaseNo : GUIButton {
         changeCharacterButton.gameObject.GetComponent<Button>().enabled = true;
         scrollRect.GetComponent<ScrollRect>().enabled = true;
         ConfirmationText.SetActive(false);
+        yesButton.GetComponent<Button>().interactable = true;
+        noButton.GetComponent<Button>().interactable = true;
         
         eventSystem.SetActive(true);
         changeCharacterButton.GetComponent<Button>().Select();

@@ -122,6 +122,7 @@ public class ConfirmCharacterPurchaseYes : GUIButton {
         else if (firstPress2)
         {
             firstPress2 = false;
+            Singleton<StoreListener>.Instance.RestorePurchases();
         }
         
 
@@ -135,6 +136,8 @@ public class ConfirmCharacterPurchaseYes : GUIButton {
         changeCharacterButton.GetComponent<Animator>().SetTrigger("Highlighted");
         scrollRect.GetComponent<ScrollRect>().enabled = true;
         ConfirmationText.SetActive(false);
+        yesButton.GetComponent<Button>().interactable = true;
+        noButton.GetComponent<Button>().interactable = true;
 
         restoringPurchases = false;
     }

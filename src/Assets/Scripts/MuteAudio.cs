@@ -10,6 +10,7 @@ public class MuteAudio: GUIButton {
 
 	// Use this for initialization
 	public void Start () {
+		Initialize ();
 	}
 	
 	public override void ButtonPressed() {

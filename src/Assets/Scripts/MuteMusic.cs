@@ -11,6 +11,7 @@ public class MuteMusic: GUIButton {
 
 	// Use this for initialization
 	public void Start () {
+		Initialize ();
 	}
 	
 	public override void ButtonPressed() {

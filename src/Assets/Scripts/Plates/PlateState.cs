@@ -1,0 +1,1 @@
+public enum PlateState { Active, Inactive, Shaking }
