@@ -76,6 +76,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
+		public T[] GetComponents<T> () => components.OfType<T> ().ToArray ();
 		public T GetComponentInChildren<T> () => GetComponentsInChildren<T> ().FirstOrDefault ();
 		public T[] GetComponentsInChildren<T> () => Tree ().Where (o => o == this || o.activeInHierarchy).SelectMany (o => o.components.OfType<T> ()).ToArray ();
 
