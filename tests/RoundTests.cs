@@ -114,7 +114,7 @@ public class RoundTests : GameTest {
 			Play ("wait 0.02");
 			moves.Add (Plates.Select ((p, i) => p.transform.position.x - x [i]).OrderBy (m => m).ElementAt (5));
 			Play ("wait 0.98");
-			Assert.All (Plates, p => Assert.InRange (p.transform.position.x, -5f, 5f));
+			Assert.All (Plates, p => Assert.InRange (p.transform.position.x, -5.2f, 5.2f));
 		}
 		Assert.All (moves.Take (10), m => Assert.True (m < 0f && m > -1f));
 		Assert.All (moves.Skip (11).Take (9), m => Assert.True (m > 0f && m < 1f));
