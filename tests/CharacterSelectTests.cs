@@ -64,6 +64,7 @@ public class CharacterSelectTests : GameTest {
 		Assert.True (Object ("PurchaseEffect").GetComponent<ParticleSystem> ().isPlaying);
 		Play ("wait 1");
 		Assert.False (Object ("ConfirmationText").activeSelf);
+		Assert.True (Object ("NoButton").GetComponent<Button> ().interactable);
 		Assert.Equal ("Play", TextOf ("Cost"));
 		Assert.Contains ("scene 1 loaded", Play ("click ChangeCharacterButton"));
 		Assert.Equal ("Puffer Fish", PlayerPrefs.GetString ("Character"));
