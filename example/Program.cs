@@ -116,9 +116,13 @@ public static class Host {
 
 	static void Contact (bool enter, string argument) {
 		string[] names = argument.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-		GameObject trigger = names.Length == 2 ? Find (names [0]) : null;
-		GameObject other = names.Length == 2 ? Find (names [1]) : null;
-		if (trigger == null || other == null) {
+		if (names.Length != 2) {
+			Console.WriteLine ("enter and exit take two objects: the trigger, then the other");
+			return;
+		}
+		GameObject trigger = Find (names [0]);
+		GameObject other = trigger == null ? null : Find (names [1]);
+		if (other == null) {
 			return;
 		}
 		if (enter) {
