@@ -210,7 +210,7 @@ namespace UnityEngine
 		public GameObject gameObject { get; }
 	}
 
-	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+	public enum RigidbodyType2D { Dynamic, Kinematic }
 
 	public class Rigidbody2D : Component
 	{
