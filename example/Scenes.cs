@@ -235,14 +235,8 @@ public static class Scenes {
 			character.AddComponent<Animator> ();
 			character.AddComponent<Collider2D> ();
 		}
-		foreach (string arrow in new[] { "ArrowLeft_Static", "ArrowRight_Static" }) {
-			GameObject arrowObject = Make (arrow);
-			GUIButton arrowButton = arrowObject.AddComponent<GUIButton> ();
-			arrowButton.scrollRectCharacters = scrollRect;
-			OnClick (arrowObject, arrowButton.ShowContent);
-		}
-		GameObject leftArrow = GameObject.Find ("ArrowLeft_Static");
-		GameObject rightArrow = GameObject.Find ("ArrowRight_Static");
+		GameObject leftArrow = Arrow ("ArrowLeft_Static", scrollRect);
+		GameObject rightArrow = Arrow ("ArrowRight_Static", scrollRect);
 
 		GameObject characterName = Make ("CharacterName");
 		characterName.AddComponent<Text> ();
@@ -324,6 +318,15 @@ public static class Scenes {
 		OnClick (twitter, twitter.AddComponent<TwitterButton> ().ButtonPressed);
 		GameObject facebook = Make ("FacebookButton", parent);
 		OnClick (facebook, facebook.AddComponent<FacebookButton> ().ButtonPressed);
+	}
+
+	// An arrow that scrolls the characters.
+	static GameObject Arrow (string name, GameObject scrollRect) {
+		GameObject arrow = Make (name);
+		GUIButton arrowButton = arrow.AddComponent<GUIButton> ();
+		arrowButton.scrollRectCharacters = scrollRect;
+		OnClick (arrow, arrowButton.ShowContent);
+		return arrow;
 	}
 
 	// Two background tiles; the script on the first moves both.
