@@ -12,7 +12,7 @@ public static class Program {
 	public static void Main () {
 		Host.Start ();
 		string line;
-		while ((line = Console.ReadLine ()) != null) {
+		while (!Engine.HasQuit && (line = Console.ReadLine ()) != null) {
 			Host.Run (line);
 		}
 	}

@@ -26,7 +26,7 @@ public static class Scenes {
 		Make ("AudioController").AddComponent<AudioSource> ();
 
 		GameObject music = Make ("MusicButton");
-		music.AddComponent<Image> ();
+		music.AddComponent<Image> ().sprite = Art ("music_on");
 		UI ui = music.AddComponent<UI> ();
 		ui.musicOffButton = Art ("music_off");
 		ui.musicOnButton = Art ("music_on");

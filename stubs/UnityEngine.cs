@@ -296,17 +296,43 @@ namespace UnityEngine
 		}
 	}
 
-	// Kept in memory for the run.
+	// Kept as Unity's player keeps them on the device: in PlayerPrefs.txt beside the program, a
+	// line "key<tab>int or string<tab>value" each, read when the engine starts, written on each change.
 	public static class PlayerPrefs
 	{
+		static readonly string file = Path.Combine (AppContext.BaseDirectory, "PlayerPrefs.txt");
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object> ();
 
 		public static bool HasKey (string key) => prefs.ContainsKey (key);
 		public static int GetInt (string key) => prefs.TryGetValue (key, out object v) && v is int i ? i : 0;
 		public static string GetString (string key) => prefs.TryGetValue (key, out object v) && v is string s ? s : "";
-		public static void SetInt (string key, int value) => prefs [key] = value;
-		public static void SetString (string key, string value) => prefs [key] = value;
-		public static void DeleteAll () => prefs.Clear ();
+		public static void SetInt (string key, int value) => Set (key, value);
+		public static void SetString (string key, string value) => Set (key, value);
+
+		public static void DeleteAll ()
+		{
+			prefs.Clear ();
+			Write ();
+		}
+
+		static void Set (string key, object value)
+		{
+			prefs [key] = value;
+			Write ();
+		}
+
+		static void Write () => File.WriteAllLines (file, prefs.Select (p => p.Key + "\t" + (p.Value is int ? "int" : "string") + "\t" + p.Value));
+
+		internal static void Read ()
+		{
+			prefs.Clear ();
+			if (!File.Exists (file)) {
+				return;
+			}
+			foreach (string[] line in File.ReadAllLines (file).Select (l => l.Split ('\t', 3))) {
+				prefs [line [0]] = line [1] == "int" ? int.Parse (line [2]) : line [2];
+			}
+		}
 	}
 
 	// Reads Resources/NAME.txt beside the program; a resource that is not there is null.
@@ -343,7 +369,13 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static void OpenURL (string url) => Console.WriteLine ("opened " + url);
-		public static void Quit () => Console.WriteLine ("application quit");
+
+		// Ends the player: the host reads no further command.
+		public static void Quit ()
+		{
+			Console.WriteLine ("application quit");
+			Engine.HasQuit = true;
+		}
 	}
 
 	// A local leaderboard: the best reported score per board.

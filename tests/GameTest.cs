@@ -38,6 +38,14 @@ public abstract class GameTest : IDisposable {
 		return output.ToString ().Substring (start);
 	}
 
+	// Launches the program afresh with these commands as its input and gives what it printed.
+	protected string Launch (params string[] commands) {
+		int start = output.GetStringBuilder ().Length;
+		Console.SetIn (new StringReader (string.Join ("\n", commands)));
+		Program.Main ();
+		return output.ToString ().Substring (start);
+	}
+
 	protected static GameObject Object (string name) => Engine.Objects.First (o => o.name == name);
 	protected static string TextOf (string name) => Object (name).GetComponent<Text> ().text;
 	protected static int Scene => SceneManager.GetActiveScene ().buildIndex;

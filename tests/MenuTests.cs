@@ -1,13 +1,18 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : GameTest {
 
 	[Fact]
-	public void PlayStartsARoundAndQuitQuits () {
-		Assert.Contains ("application quit", Play ("click QuitButton"));
-		string printed = Play ("click PlayButton");
-		Assert.Contains ("analytics MainMenu: PressedPlay=1", printed);
+	public void PlayStartsARoundAndQuitEndsThePlayer () {
+		Assert.Equal ("music_on", Object ("MusicButton").GetComponent<Image> ().sprite.name);
+		string printed = Launch ("click MusicButton", "click QuitButton", "click PlayButton");
+		Assert.Contains ("application quit", printed);
+		Assert.DoesNotContain ("PressedPlay", printed);
+		Launch ("wait 0.1");
+		Assert.Equal (0f, Object ("AudioController").GetComponent<AudioSource> ().volume);
+		Assert.Contains ("analytics MainMenu: PressedPlay=1", Play ("click PlayButton"));
 		Assert.Equal (1, Scene);
 	}
 
