@@ -115,6 +115,8 @@ public class RoundTests : GameTest {
 			moves.Add (Plates.Select ((p, i) => p.transform.position.x - x [i]).OrderBy (m => m).ElementAt (5));
 			Play ("wait 0.98");
 			Assert.All (Plates, p => Assert.InRange (p.transform.position.x, -5.2f, 5.2f));
+			List<Plate> row = Plates.OrderBy (p => p.transform.position.x).ToList ();
+			Assert.All (row.Skip (1).Zip (row), pair => Assert.Equal (1, (pair.Second.plateIndex - pair.First.plateIndex + 256) % 256));
 		}
 		Assert.All (moves.Take (10), m => Assert.True (m < 0f && m > -1f));
 		Assert.All (moves.Skip (11).Take (9), m => Assert.True (m > 0f && m < 1f));

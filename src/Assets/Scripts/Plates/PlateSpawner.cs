@@ -165,6 +165,7 @@ public class PlateSpawner : MonoBehaviour
 				moveDirection = MoveDirection.Left;
 				plateIndex = plates [plates.Count - 1].plateIndex;
 			}
+			plateIndex = GetNextPlateIndex ();
 			plateMoveSpeed -= 0.005f;
 			yield return new WaitForSeconds (1f);
 			flipping = false;
@@ -183,7 +184,7 @@ public class PlateSpawner : MonoBehaviour
 
 				plates.Remove (firstPlate);
 				plateStates [firstPlate.plateIndex] = firstPlate.state;
-				firstPlate.UpdateData (GetNextPlateIndex (), GetNextPlateState());
+				firstPlate.UpdateData (plateIndex, GetNextPlateState());
 				plates.Add (firstPlate);
 			}
 		} else {
@@ -196,7 +197,7 @@ public class PlateSpawner : MonoBehaviour
 
 				plates.Remove (lastPlate);
 				plateStates [lastPlate.plateIndex] = lastPlate.state;
-				lastPlate.UpdateData (GetNextPlateIndex (), GetNextPlateState ());
+				lastPlate.UpdateData (plateIndex, GetNextPlateState ());
 				plates.Insert (0, lastPlate);
 			}
 		}
