@@ -1,10 +1,13 @@
 // Stand-in for the Heyzap ad SDK (Heyzap), an ad service: Fetch makes an incentivized ad
-// available, Show plays it to the end and tells the display listener.
+// available, Show plays it to the end, or closes it early where a test set ClosedEarly, and
+// tells the display listener.
 namespace Heyzap
 {
 	public static class HZIncentivizedAd
 	{
 		public delegate void AdDisplayListener (string adState, string adTag);
+
+		public static bool ClosedEarly;
 
 		static bool available;
 		static AdDisplayListener listener;
@@ -20,7 +23,7 @@ namespace Heyzap
 			}
 			available = false;
 			System.Console.WriteLine ("ad shown");
-			listener?.Invoke ("incentivized_result_complete", "default");
+			listener?.Invoke (ClosedEarly ? "incentivized_result_incomplete" : "incentivized_result_complete", "default");
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using Heyzap;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -51,6 +52,11 @@ public class GameOverTests : GameTest {
 		StartRound ();
 		Die ();
 		Assert.False (Object ("GetAPrizeButton").activeSelf);
+		HZIncentivizedAd.ClosedEarly = true;
+		Play ("click EarnCoinsButton");
+		Assert.Equal (1f, AudioListener.volume);
+		Assert.Equal (10, PlayerPrefs.GetInt ("Coins Earned"));
+		HZIncentivizedAd.ClosedEarly = false;
 		string printed = Play ("click EarnCoinsButton");
 		Assert.Contains ("ad shown", printed);
 		Assert.Contains ("firebase ad_viewed", printed);

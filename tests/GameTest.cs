@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Heyzap;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
@@ -20,6 +21,7 @@ public abstract class GameTest : IDisposable {
 		PlayerPrefs.DeleteAll ();
 		GameController.unlockedCharacters = new[] { "", "", "", "", "" };
 		StandInStore.Paid.Clear ();
+		HZIncentivizedAd.ClosedEarly = false;
 		Console.SetOut (output);
 		Host.Start ();
 	}

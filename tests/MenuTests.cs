@@ -12,6 +12,8 @@ public class MenuTests : GameTest {
 		Assert.DoesNotContain ("PressedPlay", printed);
 		Launch ("wait 0.1");
 		Assert.Equal (0f, Object ("AudioController").GetComponent<AudioSource> ().volume);
+		Play ("click MusicButton");
+		Assert.Equal (1f, Object ("AudioController").GetComponent<AudioSource> ().volume);
 		Assert.Contains ("analytics MainMenu: PressedPlay=1", Play ("click PlayButton"));
 		Assert.Equal (1, Scene);
 	}

@@ -59,7 +59,7 @@ public class EarnCoinsButton : GUIButton
 			}
 			if ( adState.Equals("incentivized_result_incomplete") )
 			{
-				
+				AudioListener.volume = 1;
 			}
 		};
 		HZIncentivizedAd.SetDisplayListener( listener );

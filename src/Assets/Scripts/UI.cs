@@ -194,6 +194,7 @@ public class UI : MonoBehaviour {
 		
 		PlayerPrefs.SetString ("MuteMusic", muteAllMusic.ToString());
 		GameObject.Find ("AudioController").GetComponent<AudioSource>().enabled = !muteAllMusic;
+		audioSource.volume = muteAllMusic ? 0f : 1f;
 	}
 
 	public void LoadFreeGift(){
