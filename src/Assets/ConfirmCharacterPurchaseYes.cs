@@ -89,31 +89,26 @@ public class ConfirmCharacterPurchaseYes : GUIButton {
 
                 if (CharacterSelectObject.fishEquipped)
                 {
-                    string ButtonType = "pufferfish";
                     BuyNonConsumable(kProductIDNonConsumable);
                 }
 
                 else if (CharacterSelectObject.octopusEquipped)
                 {
-                    string ButtonType = "octopus";
                     BuyNonConsumable(kProductIDNonConsumable2);
                 }
 
                 else if (CharacterSelectObject.frozenTofuEquipped)
                 {
-                    string ButtonType = "frozentofu";
                     BuyNonConsumable(kProductIDNonConsumable3);
                 }
 
                 else if (CharacterSelectObject.starfishEquipped)
                 {
-                    string ButtonType = "starfish";
                     BuyNonConsumable(kProductIDNonConsumable4);
                 }
 
                 else if (CharacterSelectObject.onigiriEquipped)
                 {
-                    string ButtonType = "onigiri";
                     BuyNonConsumable(kProductIDNonConsumable5);
                 }
             }
