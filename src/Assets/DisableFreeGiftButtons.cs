@@ -287,7 +287,7 @@ public class DisableFreeGiftButtons : MonoBehaviour {
         freeGiftButton.interactable = false;
         freeGiftButtonText.resizeTextMaxSize = 239;
         freeGiftButtonText.horizontalOverflow = HorizontalWrapMode.Overflow;
-        freeGiftButtonText.alignment = TextAnchor.MiddleCenter;;
+        freeGiftButtonText.alignment = TextAnchor.MiddleCenter;
 
         minutes = (targetUnlockTimeSeconds - timeElapsedInSeconds) / 60;
 

@@ -40,7 +40,7 @@ public class CoinSpawner : MonoBehaviour {
 		previousChoice = randomNum;
 		randomNum = Random.Range (0,10);
 		if (previousChoice != randomNum && prevPreviousChoice != randomNum) {
-			tempCoins[0] = (GameObject)Instantiate (coinObject, spawnPositions [randomNum].transform.position, coinObject.transform.rotation);
+			tempCoins[0] = Instantiate (coinObject, spawnPositions [randomNum].transform.position, coinObject.transform.rotation);
 			tempCoins [0].transform.SetParent(GameObject.Find("CoinBallCanvas").transform, true);
 		} else {
 			ChooseCoinPosition ();
@@ -53,7 +53,7 @@ public class CoinSpawner : MonoBehaviour {
 		previousChoice = randomNum;
 		randomNum = Random.Range (0,10);
 		if (previousChoice != randomNum && prevPreviousChoice != randomNum) {
-			tempCoins[1] = (GameObject)Instantiate (coinObject, spawnPositions [randomNum].transform.position, coinObject.transform.rotation);
+			tempCoins[1] = Instantiate (coinObject, spawnPositions [randomNum].transform.position, coinObject.transform.rotation);
 		} else {
 			ChooseCoinPosition2 ();
 		}

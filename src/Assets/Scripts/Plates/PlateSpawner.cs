@@ -95,7 +95,7 @@ public class PlateSpawner : MonoBehaviour
 
         plates = new List<Plate>();
 		foreach (Transform sp in initialSpawnPoints) {
-			GameObject plateObj = Instantiate (plateObjectPrefab, sp.position, Quaternion.identity, transform) as GameObject;
+			GameObject plateObj = Instantiate (plateObjectPrefab, sp.position, Quaternion.identity, transform);
 			plateObj.transform.localScale = new Vector3(1,1,1);
 
 			var plate = plateObj.GetComponent<Plate> ();
