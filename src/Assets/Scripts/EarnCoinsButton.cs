@@ -84,25 +84,19 @@ public class EarnCoinsButton : GUIButton
 	{
 		AudioListener.volume = 1;
 		if (PlayerPrefs.GetInt ("Coins Earned") < 10) {
-			DisableFreeGiftButtons dfgb0 = new DisableFreeGiftButtons ();
-			StartCoroutine (dfgb0.CoinsAnimation (bonusCoins5, bonusCoins, coinImage, coinImage2, coinCounter, coinCounter2));
+			StartCoroutine (new DisableFreeGiftButtons ().CoinsAnimation (bonusCoins5, bonusCoins, coinImage, coinImage2, coinCounter, coinCounter2));
 		} else if (PlayerPrefs.GetInt ("Coins Earned") >= 10 && PlayerPrefs.GetInt ("Coins Earned") < 100) {
-			DisableFreeGiftButtons dfgb1 = new DisableFreeGiftButtons ();
-			StartCoroutine (dfgb1.CoinsAnimation (bonusCoins, bonusCoins2, coinImage, coinImage2, coinCounter, coinCounter2));
+			StartCoroutine (new DisableFreeGiftButtons ().CoinsAnimation (bonusCoins, bonusCoins2, coinImage, coinImage2, coinCounter, coinCounter2));
 		} else if (PlayerPrefs.GetInt ("Coins Earned") >= 100 && PlayerPrefs.GetInt ("Coins Earned") < 1000) {
-			DisableFreeGiftButtons dfgb2 = new DisableFreeGiftButtons ();
-			StartCoroutine (dfgb2.CoinsAnimation (bonusCoins2, bonusCoins3, coinImage, coinImage2, coinCounter, coinCounter2));
+			StartCoroutine (new DisableFreeGiftButtons ().CoinsAnimation (bonusCoins2, bonusCoins3, coinImage, coinImage2, coinCounter, coinCounter2));
 		}
 		else if (PlayerPrefs.GetInt ("Coins Earned") >= 1000 && PlayerPrefs.GetInt ("Coins Earned") < 10000) {
-			DisableFreeGiftButtons dfgb3 = new DisableFreeGiftButtons ();
-			StartCoroutine (dfgb3.CoinsAnimation (bonusCoins3, bonusCoins4, coinImage, coinImage2, coinCounter, coinCounter2));
+			StartCoroutine (new DisableFreeGiftButtons ().CoinsAnimation (bonusCoins3, bonusCoins4, coinImage, coinImage2, coinCounter, coinCounter2));
 		}
 		else if (PlayerPrefs.GetInt ("Coins Earned") >= 10000 && PlayerPrefs.GetInt ("Coins Earned") < 100000) {
-			DisableFreeGiftButtons dfgb4 = new DisableFreeGiftButtons ();
-			StartCoroutine (dfgb4.CoinsAnimation (bonusCoins4, bonusCoins5, coinImage, coinImage2, coinCounter, coinCounter2));
+			StartCoroutine (new DisableFreeGiftButtons ().CoinsAnimation (bonusCoins4, bonusCoins5, coinImage, coinImage2, coinCounter, coinCounter2));
 		} else {
-			DisableFreeGiftButtons dfgb5 = new DisableFreeGiftButtons ();
-			StartCoroutine (dfgb5.CoinsAnimation (bonusCoins5, bonusCoins6, coinImage, coinImage2, coinCounter, coinCounter2));
+			StartCoroutine (new DisableFreeGiftButtons ().CoinsAnimation (bonusCoins5, bonusCoins6, coinImage, coinImage2, coinCounter, coinCounter2));
 		}
 
 		PlayerPrefs.SetInt ("Coins Earned", PlayerPrefs.GetInt("Coins Earned") + 20);

@@ -112,8 +112,7 @@ public class GUIButton : MonoBehaviour {
 		if (content != null) {
 			if (gameObject.name == "ResumeButton") {
 				GameObject.Find ("ResumeButton").GetComponent<Animator> ().Rebind ();
-				GameObject temp = GameObject.Find ("EventSystem");
-				temp.GetComponent<EventSystem> ().SetSelectedGameObject (null);
+				GameObject.Find ("EventSystem").GetComponent<EventSystem> ().SetSelectedGameObject (null);
 			}
 			content.SetActive (false);
 			gameController.currentState = targetState;
