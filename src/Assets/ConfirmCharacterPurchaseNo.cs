@@ -40,7 +40,7 @@ public class ConfirmCharacterPurchaseNo : GUIButton {
 
     public void RemoveButtons()
     {
-        changeCharacterButton.gameObject.GetComponent<Button>().enabled = true;
+        changeCharacterButton.GetComponent<Button>().enabled = true;
         scrollRect.GetComponent<ScrollRect>().enabled = true;
         ConfirmationText.SetActive(false);
         yesButton.GetComponent<Button>().interactable = true;

@@ -126,7 +126,7 @@ public class ConfirmCharacterPurchaseYes : GUIButton {
     void RemoveButtons()
     {
         eventSystem.SetActive(true);
-        changeCharacterButton.gameObject.GetComponent<Button>().enabled = true;
+        changeCharacterButton.GetComponent<Button>().enabled = true;
         changeCharacterButton.GetComponent<Button>().Select();
         changeCharacterButton.GetComponent<Animator>().SetTrigger("Highlighted");
         scrollRect.GetComponent<ScrollRect>().enabled = true;

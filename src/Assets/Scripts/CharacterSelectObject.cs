@@ -113,7 +113,7 @@ public class CharacterSelectObject : MonoBehaviour {
 
 	void OnTriggerStay2D(Collider2D col){
 		currentTextMessage.text = characterList[int.Parse(col.name.Replace("Character", string.Empty))-1].Name;
-		if (currentTextMessage.text.ToString () == PlayerPrefs.GetString ("Character") || currentTextMessage.text.ToString () == "Squid" || currentTextMessage.text.ToString () == PlayerPrefsX.GetStringArray ("CharactersUnlocked") [0] || currentTextMessage.text.ToString () == PlayerPrefsX.GetStringArray ("CharactersUnlocked") [1] || currentTextMessage.text.ToString () == PlayerPrefsX.GetStringArray ("CharactersUnlocked") [2] || currentTextMessage.text.ToString () == PlayerPrefsX.GetStringArray ("CharactersUnlocked") [3] || currentTextMessage.text.ToString () == PlayerPrefsX.GetStringArray ("CharactersUnlocked") [4]) {
+		if (currentTextMessage.text == PlayerPrefs.GetString ("Character") || currentTextMessage.text == "Squid" || currentTextMessage.text == PlayerPrefsX.GetStringArray ("CharactersUnlocked") [0] || currentTextMessage.text == PlayerPrefsX.GetStringArray ("CharactersUnlocked") [1] || currentTextMessage.text == PlayerPrefsX.GetStringArray ("CharactersUnlocked") [2] || currentTextMessage.text == PlayerPrefsX.GetStringArray ("CharactersUnlocked") [3] || currentTextMessage.text == PlayerPrefsX.GetStringArray ("CharactersUnlocked") [4]) {
 			purchaseButton.GetComponent<Image> ().sprite = playButtonSprite;
 			currentCostMessage.color = Color.white;
 			currentCostMessage.text = "Play";

@@ -160,21 +160,21 @@ public class UI : MonoBehaviour {
 	
 	public void ShowTwitter()
 	{
-		if (gameController.GetComponent<GameController>().currentState == GameController.GameState.MainMenu || gameController.GetComponent<GameController>().currentState == GameController.GameState.GameOver)
+		if (gameController.currentState == GameController.GameState.MainMenu || gameController.currentState == GameController.GameState.GameOver)
 			Application.OpenURL ("https://twitter.com/examplestudiogames");
 
 	}
 		
 	public void ShowFacebook()
 	{
-		if (gameController.GetComponent<GameController>().currentState == GameController.GameState.MainMenu || gameController.GetComponent<GameController>().currentState == GameController.GameState.GameOver)
+		if (gameController.currentState == GameController.GameState.MainMenu || gameController.currentState == GameController.GameState.GameOver)
 			Application.OpenURL ("https://www.facebook.com/examplestudio");
 	}
 	
 	public void PostTwitter()
 	{
 
-		if (gameController.GetComponent<GameController>().currentState != GameController.GameState.MainMenu && gameController.GetComponent<GameController>().currentState == GameController.GameState.GameOver) {
+		if (gameController.currentState != GameController.GameState.MainMenu && gameController.currentState == GameController.GameState.GameOver) {
 		}
 	}
 
