@@ -56,9 +56,9 @@ public class ConfirmCharacterPurchaseYes : GUIButton {
         }
     }
 
-    public void BuyNonConsumable(string kProductIDNonConsumableTemp)
+    public void BuyNonConsumable(string productId)
     {
-        Singleton<StoreListener>.Instance.BuyProductID(kProductIDNonConsumableTemp);
+        Singleton<StoreListener>.Instance.BuyProductID(productId);
     }
 
     public void HandleProcessPurchase()
